@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using Xunit;
 
@@ -33,6 +34,21 @@ namespace Tests
 				string output = process.StandardOutput.ReadToEnd();
 				process.WaitForExit();
 				return output;
+			}
+		}
+
+		[Fact]
+		public void Gif2FramesStacksEveryFrame()
+		{
+			string dir = NewDir();
+			string output = Run("Gif2Frames.exe", dir, new Dictionary<string, string>(), Path.Combine(BinDir, "anim.gif"), "out.png");
+			Assert.Contains("Gif size : 3 frames", output);
+			using (var strip = new Bitmap(Path.Combine(dir, "out.png")))
+			{
+				Assert.Equal(new Size(4, 9), strip.Size);
+				Assert.Equal(Color.Red.ToArgb(), strip.GetPixel(1, 1).ToArgb());
+				Assert.Equal(Color.Lime.ToArgb(), strip.GetPixel(1, 4).ToArgb());
+				Assert.Equal(Color.Blue.ToArgb(), strip.GetPixel(1, 7).ToArgb());
 			}
 		}
 

@@ -17,14 +17,14 @@ namespace Gif2Frames
 			{
                 try
                 {
-                    valid = gifBitmap.SelectActiveFrame(FrameDimension.Time, frames);
+                    gifBitmap.SelectActiveFrame(FrameDimension.Time, frames);
                     frames++;
                 }
                 catch { valid = 1; }
 			}
 
 			Console.WriteLine("Gif size : " + frames + " frames");
-			Bitmap fullBitmap = new Bitmap(gifBitmap.Width, gifBitmap.Height * frames, gifBitmap.PixelFormat);
+			Bitmap fullBitmap = new Bitmap(gifBitmap.Width, gifBitmap.Height * frames);
 
             for (int i = 0; i < frames; i++)
             {
