@@ -52,6 +52,26 @@ namespace Tests
 			}
 		}
 
+		[Theory]
+		[InlineData("Dualis", "Emulators/DeSmuME.exe", "game.nds")]
+		[InlineData("IDEAS", "Emulators/iDeaS/iDeaS.exe", "game.nds")]
+		[InlineData("no$gba", "Emulators/no$gba.exe", "game.sc.nds")]
+		[InlineData("NO$GBA", "no$gba/no$gba.exe", "game.sc.nds")]
+		public void NdsLauncherStartsTheNamedEmulator(string emulator, string copy, string rom)
+		{
+			string paPath = NewDir(), roms = NewDir();
+			foreach (string name in new[] { "Emulators/DeSmuME.exe", "Emulators/iDeaS/iDeaS.exe", "Emulators/no$gba.exe", copy })
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(paPath, name)));
+				File.Copy(Path.Combine(BinDir, "Emulator.exe"), Path.Combine(paPath, name), true);
+			}
+			File.WriteAllText(Path.Combine(roms, "notes.txt"), "");
+			File.WriteAllText(Path.Combine(roms, "game.nds"), "");
+			string output = Run("NdsLauncher.exe", roms, new Dictionary<string, string> { { "PAPATH", paPath }, { "DEVKITPRO", paPath } }, emulator, roms);
+			Assert.Contains(Path.Combine(paPath, copy), output);
+			Assert.Contains(Path.GetFileName(copy) + " " + Path.Combine(roms, rom), output);
+		}
+
 		[Fact]
 		public void VHamInitWritesBothIniFiles()
 		{
