@@ -29,11 +29,11 @@ namespace Gif2Frames
             for (int i = 0; i < frames; i++)
             {
                 gifBitmap.SelectActiveFrame(FrameDimension.Time, i);
-                for (int w = 0; w < gifBitmap.Height; w++)
+                for (int y = 0; y < gifBitmap.Height; y++)
                 {
-                    for (int h = 0; h < gifBitmap.Width; h++)
+                    for (int x = 0; x < gifBitmap.Width; x++)
                     {
-                        fullBitmap.SetPixel(h, w + gifBitmap.Height * i, gifBitmap.GetPixel(h, w));
+                        fullBitmap.SetPixel(x, y + gifBitmap.Height * i, gifBitmap.GetPixel(x, y));
                     }
                 }
                 Console.WriteLine("Frame " + i + " done...");
