@@ -18,7 +18,7 @@ namespace VHamInit
 
             sw.Write("MAKE_MODE=unix\r\n");
 
-            string palibDir = (string)Environment.GetEnvironmentVariable("PAPATH");
+            string palibDir = Environment.GetEnvironmentVariable("PAPATH");
 
             // Prefix with "/", drop the drive colon and the trailing separator
             palibDir = "/" + palibDir.Replace(":", "");
@@ -40,7 +40,7 @@ namespace VHamInit
 
             sw.Write("[Include]\r\n");
 
-            string palibDir = (string)Environment.GetEnvironmentVariable("PAPATH");
+            string palibDir = Environment.GetEnvironmentVariable("PAPATH");
 
             sw.Write("000=" + palibDir + "include/NDS/\r\n");
             sw.Write("001=" + palibDir + "include/NDS/arm9/\r\n");
